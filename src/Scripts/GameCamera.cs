@@ -14,6 +14,7 @@ public class GameCamera : MonoBehaviour {
 	void Start () {
 		setupPositions();
 		GameManager.OnPlayAgain += Reset;
+		GameManager.OnGameOver += HandleOnGameOver;
 		FallenDetection.OnFallen += HandleOnFallen;
 	}
 
