@@ -91,8 +91,9 @@ public static class Program {
 				label = drawn;
 				var cam = GameObject.FindWithTag("MainCamera");
 				if (cam) {
-					events.AddRange(cam.GetComponent<AudioSource>().played.ConvertAll(clip => "  sound: " + clip.name));
-					cam.GetComponent<AudioSource>().played.Clear();
+					var played = cam.GetComponent<AudioSource>().played;
+					events.AddRange(played.ConvertAll(clip => "  sound: " + clip.name));
+					played.Clear();
 				}
 				if (Application.openedURL != null) {
 					events.Add("  url: " + Application.openedURL);

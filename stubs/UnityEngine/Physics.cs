@@ -65,16 +65,17 @@ namespace UnityEngine {
 				if ((layerMask & 1 << box.gameObject.layer) == 0) {
 					continue;
 				}
+				Vector3 min = box.min, max = box.max;
 				float enter = float.NegativeInfinity, exit = float.PositiveInfinity;
 				for (int i = 0; i < 3; i++) {
 					float o = ray.origin[i], d = ray.direction[i];
 					if (d == 0f) {
-						if (o < box.min[i] || o > box.max[i]) {
+						if (o < min[i] || o > max[i]) {
 							exit = -1f;
 						}
 						continue;
 					}
-					float t1 = (box.min[i] - o) / d, t2 = (box.max[i] - o) / d;
+					float t1 = (min[i] - o) / d, t2 = (max[i] - o) / d;
 					enter = Math.Max(enter, Math.Min(t1, t2));
 					exit = Math.Min(exit, Math.Max(t1, t2));
 				}
