@@ -44,8 +44,9 @@ namespace UnityEngine {
 		}
 
 		internal bool Overlaps(BoxCollider other) {
+			Vector3 myMin = min, myMax = max, otherMin = other.min, otherMax = other.max;
 			for (int i = 0; i < 3; i++) {
-				if (min[i] >= other.max[i] || other.min[i] >= max[i]) {
+				if (myMin[i] >= otherMax[i] || otherMin[i] >= myMax[i]) {
 					return false;
 				}
 			}
