@@ -28,7 +28,7 @@ public class PlayerPhysics : MonoBehaviour {
 	void Start () {
 		cam = GameObject.FindWithTag ("MainCamera");
 		myCollider = GetComponent<BoxCollider>();
-		myResetPosition = (Vector2) GameObject.FindWithTag("Respawn").transform.position;
+		myResetPosition = GameObject.FindWithTag("Respawn").transform.position;
 		mySize = myCollider.size;
 		myCentre = myCollider.center;
 		anim = playerModel.GetComponent<Animator>();
