@@ -12,14 +12,14 @@ public class MenuManager : MonoBehaviour {
 	}
 	
 	void OnGUI() {
-		int buttonWidth = Screen.width;
-		int buttonHeight = Screen.height;
+		int screenWidth = Screen.width;
+		int screenHeight = Screen.height;
 		
-		float buttonScaledWidth = buttonWidth * 0.95f;
-		float buttonScaledHeight = buttonHeight * 0.1f;
+		float buttonScaledWidth = screenWidth * 0.95f;
+		float buttonScaledHeight = screenHeight * 0.1f;
 		
-		float buttonX = (buttonWidth - buttonScaledWidth) / 2;
-		float buttonY = buttonHeight - 50 - buttonScaledHeight - 50;
+		float buttonX = (screenWidth - buttonScaledWidth) / 2;
+		float buttonY = screenHeight - 50 - buttonScaledHeight - 50;
 		
 		if(GUI.Button(new Rect(buttonX, buttonY, buttonScaledWidth, buttonScaledHeight), "Play!")) {
 			Application.LoadLevel("Game");
